@@ -1565,11 +1565,14 @@ namespace ContourTool.Data
             MovePoints(aContourPointIndexes, -aOffset);
         }
 
+        /// <summary>等値線とポイントの配列を等値線、ポイントの順に比較する</summary>
+        public static readonly IComparer<int[]> ContourPointComparer = Comparer<int[]>.Create((a, b) => a[0] != b[0] ? a[0].CompareTo(b[0]) : a[1].CompareTo(b[1]));
+
         /// <summary>ポイントを削除する</summary>
         /// <param name="aContourPointIndexes">等値線とポイントの配列</param>
         public void DeletePoints(List<int[]> aContourPointIndexes)
         {
-            aContourPointIndexes.Sort();
+            aContourPointIndexes.Sort(ContourPointComparer);
 
             // 後ろから削除する。
             for (int i = (aContourPointIndexes.Count - 1); i >= 0; i--)

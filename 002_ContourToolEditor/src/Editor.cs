@@ -795,7 +795,7 @@ namespace ContourTool.Editor
 		private void RedoDeletePoints(params object[] args)
 		{
 			List<int[]> aContourPointIndexList = (List<int[]>)args[0];
-			SortedList<int[], PointD> aContourPointIndexList2 = new SortedList<int[], PointD>();
+			SortedList<int[], PointD> aContourPointIndexList2 = new SortedList<int[], PointD>(ContourBlock.ContourPointComparer);
 			for(int i=0; i<aContourPointIndexList.Count; i++) {
 				int[] w = aContourPointIndexList[i];
 				aContourPointIndexList2.Add(w, Block.Contours[w[0]].Points[w[1]]);

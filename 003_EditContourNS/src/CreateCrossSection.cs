@@ -206,7 +206,7 @@ namespace EditContour_NS {
             Rectangle rect = this.aGraphPictureBox.ClientRectangle;
             
             //グラフイメージ作成
-            Bitmap bmp = new System.Drawing.Bitmap(rect.Width, rect.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            Bitmap bmp = new System.Drawing.Bitmap(rect.Width, rect.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             using (Graphics g = Graphics.FromImage(bmp)) {
                 g.FillRectangle(Brushes.White, rect);
 

@@ -1,0 +1,168 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ContourTool.Data;
+using EditContour_NS;
+using Xunit;
+
+namespace ContourTool.Tests
+{
+    public class ContourColorsTests
+    {
+        [Fact]
+        public void SavedColorsLoadBack()
+        {
+            var path = Path.GetTempFileName();
+            try
+            {
+                var c = new ContourColors { ColorFilePath = path };
+                c.ValueColors.Add(new ContourColor(12.5, FlagEnum.Equal, Color.FromArgb(255, 0, 0)));
+                c.ValueColors.Add(new ContourColor(-3, FlagEnum.Above, Color.FromArgb(0, 128, 0)));
+                c.ValueColors.Add(new ContourColor(100, FlagEnum.Multiple, Color.FromArgb(1, 2, 3)));
+                c.ValueColors.Add(new ContourColor(0, FlagEnum.Other, Color.FromArgb(200, 200, 200)));
+                var marked = typeof(ContourColors).GetProperties().Where(p => p.PropertyType == typeof(Color)).ToList();
+                for (int i = 0; i < marked.Count; i++) marked[i].SetValue(c, Color.FromArgb(i * 20, 255 - i * 20, i));
+                c.SaveColor();
+
+                var d = new ContourColors { ColorFilePath = path };
+                d.LoadColor();
+                Assert.Equal(c.ValueColors.Select(x => Tuple.Create(x.Value, x.Flag, x.Color.ToArgb())),
+                    d.ValueColors.Select(x => Tuple.Create(x.Value, x.Flag, x.Color.ToArgb())));
+                Assert.Equal(marked.Select(p => ((Color)p.GetValue(c)).ToArgb()), marked.Select(p => ((Color)p.GetValue(d)).ToArgb()));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void SelectValueColorTakesTheFirstMatch()
+        {
+            var c = new ContourColors();
+            c.ValueColors.Add(new ContourColor(10, FlagEnum.Equal, Color.Red));
+            c.ValueColors.Add(new ContourColor(100, FlagEnum.Above, Color.Blue));
+            c.ValueColors.Add(new ContourColor(5, FlagEnum.Multiple, Color.Green));
+            c.ValueColors.Add(new ContourColor(0, FlagEnum.Other, Color.Gray));
+            c.ValueColors.Add(new ContourColor(7, FlagEnum.Equal, Color.Pink));
+            Assert.Equal(Color.Red, c.SelectValueColor(10));
+            Assert.Equal(Color.Blue, c.SelectValueColor(150));
+            Assert.Equal(Color.Green, c.SelectValueColor(15));
+            Assert.Equal(Color.Gray, c.SelectValueColor(7));
+            c.ValueColors.RemoveAt(3);
+            Assert.Equal(Color.Empty, c.SelectValueColor(8));
+        }
+
+        [Fact]
+        public void LoadingAMissingFileThrowsAndLeavesOneOtherColor()
+        {
+            var c = new ContourColors { ColorFilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".col") };
+            c.ValueColors.Add(new ContourColor(1, FlagEnum.Equal, Color.Red));
+            Assert.ThrowsAny<IOException>(() => c.LoadColor());
+            Assert.Equal(FlagEnum.Other, Assert.Single(c.ValueColors).Flag);
+        }
+    }
+
+    public class CrossSectionWindowTests
+    {
+        static T Find<T>(Control aParent, string aName) where T : Control
+        {
+            return (T)aParent.Controls.Find(aName, true)[0];
+        }
+
+        /// <summary>開いた追加ダイアログにタイマーから答える（位置、行数を入れてOK）</summary>
+        static void Answer(int aPosition, string aCount)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var d = Application.OpenForms.OfType<AddCrossPoint>().FirstOrDefault(f => f.Visible);
+                if (d == null) return;
+                timer.Stop();
+                Find<RadioButton>(d, aPosition == 0 ? "aAddRowAboveRadioButton" : "aAddRowBelowRadioButton").Checked = true;
+                Find<TextBox>(d, "aRowCountTextBox").Text = aCount;
+                Find<Button>(d, "aOKButton").PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void AddCrossPointClosesWithOkAndKeepsTheChoice()
+        {
+            using (var d = new AddCrossPoint { Position = 0, AddRowCount = 2 })
+            {
+                Answer(1, "3");
+                Assert.Equal(DialogResult.OK, d.ShowDialog());
+                Assert.Equal(1, d.Position);
+                Assert.Equal(3, d.AddRowCount);
+            }
+        }
+
+        [Fact]
+        public void CrossSectionWindowEditsUndoesAndRedoes()
+        {
+            using (var f = new CreateCrossSection())
+            {
+                var points = Make.Pts(0, -10, 20, -20, 40, -30, 60, -20);
+                f.Points = points;
+                f.Show();
+                Application.DoEvents();
+                var grid = Find<DataGridView>(f, "aPointDataGridView");
+                var undo = Find<Button>(f, "aEditUndoButton");
+                var redo = Find<Button>(f, "aEditRedoButton");
+                Action<int, int, int> add = (row, position, count) =>
+                {
+                    grid.CurrentCell = grid.Rows[row].Cells[0];
+                    Answer(position, count.ToString());
+                    Find<Button>(f, "aEditAddCrossPointButton").PerformClick();
+                };
+                Func<string> shown = () => string.Join(" ", points.Select(p => p.X.ToString("F2") + "," + p.Y.ToString("F2")));
+                Assert.Equal(4, grid.Rows.Count);
+                Assert.False(undo.Enabled);
+
+                // 間に補間し、先頭の上と末尾の下には外挿する
+                add(1, 0, 1);
+                add(2, 1, 2);
+                add(0, 0, 1);
+                add(7, 1, 1);
+                var added = "-5.00,-7.50 0.00,-10.00 10.00,-15.00 20.00,-20.00 26.67,-23.33 33.33,-26.67 40.00,-30.00 60.00,-20.00 70.00,-15.00";
+                Assert.Equal(added, shown());
+                Assert.Equal(9, grid.Rows.Count);
+
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                Find<Button>(f, "aEditDeleteCrossPointButton").PerformClick();
+                Assert.Equal(8, grid.Rows.Count);
+                Assert.Equal(0, (double)grid.Rows[0].Cells[0].Value);
+                Assert.True(undo.Enabled);
+                Assert.False(redo.Enabled);
+
+                undo.PerformClick();
+                Assert.Equal(added, shown());
+                Assert.Equal(9, grid.Rows.Count);
+                Assert.True(redo.Enabled);
+                for (int i = 0; i < 5; i++) undo.PerformClick();
+                Assert.Equal("0.00,-10.00 20.00,-20.00 40.00,-30.00 60.00,-20.00", shown());
+                Assert.False(undo.Enabled);
+                redo.PerformClick();
+                Assert.Equal(5, grid.Rows.Count);
+                Assert.Equal(10, (double)grid.Rows[1].Cells[0].Value);
+                Assert.True(undo.Enabled);
+                Assert.Same(points, f.Points);
+
+                // Y倍率を入れてReturnで適用するとグラフの高さが変わる
+                var drawPoints = typeof(CreateCrossSection).GetField("DrawPoints", BindingFlags.NonPublic | BindingFlags.Instance);
+                Func<int> height = () => { var d = (Point[])drawPoints.GetValue(f); return d.Max(p => p.Y) - d.Min(p => p.Y); };
+                var box = Find<TextBox>(f, "aYScaleTextBox");
+                var before = height();
+                Assert.Equal("2", box.Text);
+                box.Text = "1";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.InRange(height(), before / 2 - 1, before / 2 + 1);
+            }
+        }
+    }
+}
