@@ -370,6 +370,7 @@ namespace EditContour_NS {
             // 1 is Y, following the grid's column order. An unchanged value makes no undo step and
             // no rebuild. A changed point is stored back through the indexer between DoBegin and
             // DoEnd.
+            // 表の再構築はイベントの後に行う（Mono の DataGridView は CellEndEdit の後も現在のセルを使う）
             int iColumn = e.ColumnIndex;
             int iRow = e.RowIndex;
             MyDataSet.PointDataTableRow row = (MyDataSet.PointDataTableRow)this.PointDatatable.Rows[iRow];
@@ -381,7 +382,7 @@ namespace EditContour_NS {
                             this.myEditor.DoBegin();
                             this.Points[iRow] = p;
                             this.myEditor.DoEnd();
-                            RebuildGrid();
+                            this.BeginInvoke(new Action(RebuildGrid));
                         }
                     }
                     break;
@@ -391,7 +392,7 @@ namespace EditContour_NS {
                             this.myEditor.DoBegin();
                             this.Points[iRow] = p;
                             this.myEditor.DoEnd();
-                            RebuildGrid();
+                            this.BeginInvoke(new Action(RebuildGrid));
                         }
                     }
                     break;

@@ -152,6 +152,17 @@ namespace ContourTool.Tests
                 Assert.True(undo.Enabled);
                 Assert.Same(points, f.Points);
 
+                // 表のセルを編集すると点が変わり、元に戻せる
+                grid.CurrentCell = grid.Rows[1].Cells[1];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "-12";
+                grid.EndEdit();
+                Application.DoEvents();
+                Assert.Equal(-12, points[1].Y);
+                Assert.Equal(-12, (double)grid.Rows[1].Cells[1].Value);
+                undo.PerformClick();
+                Assert.Equal(-15, points[1].Y);
+
                 // Y倍率を入れてReturnで適用するとグラフの高さが変わる
                 var drawPoints = typeof(CreateCrossSection).GetField("DrawPoints", BindingFlags.NonPublic | BindingFlags.Instance);
                 Func<int> height = () => { var d = (Point[])drawPoints.GetValue(f); return d.Max(p => p.Y) - d.Min(p => p.Y); };
