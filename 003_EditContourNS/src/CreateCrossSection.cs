@@ -165,11 +165,11 @@ namespace EditContour_NS {
             using (Graphics g = Graphics.FromImage(this.aGraphPictureBox.Image)) {
                 // Slot 0 is the row last left and is painted black, the normal point colour, so it
                 // clears an earlier highlight. Slot 1 is the entered row and is painted magenta
-                // after it, so magenta wins when both are the same row. A value of -1 means there
-                // is no row.
+                // after it, so magenta wins when both are the same row. A value of -1, or a row
+                // past the last point (left before a delete or an undo), means there is no row.
                 for(int i = 0; i < this.CurrentRows.Length; i++) {
                     int r = this.CurrentRows[i];
-                    if(r == -1) continue;
+                    if(r == -1 || r >= this.DrawPoints.Length) continue;
                     // Draws a 6-pixel circle centred on the drawn point.
                     g.FillEllipse(PointFillBrushes[i], DrawPoints[r].X - PointCircleRPixels, DrawPoints[r].Y - PointCircleRPixels, 2 * PointCircleRPixels, 2 * PointCircleRPixels);
 

@@ -132,10 +132,10 @@ namespace ContourTool.Tests
                 Assert.Equal(added, shown());
                 Assert.Equal(9, grid.Rows.Count);
 
-                grid.CurrentCell = grid.Rows[0].Cells[0];
+                grid.CurrentCell = grid.Rows[8].Cells[0];
                 Find<Button>(f, "aEditDeleteCrossPointButton").PerformClick();
                 Assert.Equal(8, grid.Rows.Count);
-                Assert.Equal(0, (double)grid.Rows[0].Cells[0].Value);
+                Assert.Equal(60, (double)grid.Rows[7].Cells[0].Value);
                 Assert.True(undo.Enabled);
                 Assert.False(redo.Enabled);
 
