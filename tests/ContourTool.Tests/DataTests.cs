@@ -175,6 +175,8 @@ namespace ContourTool.Tests
                 new Contour(1, 20, Make.Pts(0, -1, 0, 1)),
                 new Contour(1, 900, Make.Pts(3, -1, 3, 1)),
                 new Contour(1, 30, Make.Pts(8, -1, 8, 1)),
+                new Contour(1, 40, Make.Pts(2, 0, 4, 0)),
+                new Contour(1, 50, Make.Pts(6, 1, 6, 2)),
             });
             Assert.Equal(Make.Pts(0, -20, 5, -10, 8, -30), b.CreateCrossSection(0));
         }
