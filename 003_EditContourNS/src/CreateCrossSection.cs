@@ -205,7 +205,7 @@ namespace EditContour_NS {
             //グラフ全体の大きさ
             Rectangle rect = this.aGraphPictureBox.ClientRectangle;
             
-            //グラフイメージ作成
+            //グラフイメージ作成（Mono の PictureBox は 24bpp の画像を表示しないため 32bpp）
             Bitmap bmp = new System.Drawing.Bitmap(rect.Width, rect.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             using (Graphics g = Graphics.FromImage(bmp)) {
                 g.FillRectangle(Brushes.White, rect);
