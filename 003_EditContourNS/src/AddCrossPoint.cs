@@ -35,6 +35,7 @@ namespace EditContour_NS
 		{
 			// 追加位置
 			this.aAddRowAboveRadioButton.Checked = ( this.Position == 0 );
+			this.aAddRowBelowRadioButton.Checked = ( this.Position != 0 );
 			// 追加行数
 			this.aRowCountTextBox.Text = this.AddRowCount.ToString();
 		}

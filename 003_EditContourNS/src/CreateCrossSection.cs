@@ -140,14 +140,15 @@ namespace EditContour_NS {
                 this.YMax = Math.Max(this.YMax, Points[i].Y);
             }
 
-            // グラフ倍率
-            this.XScale = this.XMax - this.XMin == 0 ? 1 : (this.aGraphPictureBox.ClientRectangle.Width - GraphMarginPixels * 2) / (XMax - XMin);
-            this.YScale = this.YMax - this.YMin == 0 ? 1 : (this.aGraphPictureBox.ClientRectangle.Height - GraphMarginPixels * 2) / (YMax - YMin);
+            // グラフ倍率（点がないときは範囲が負になるので、幅がないときと同じく 1）
+            this.XScale = this.XMax - this.XMin <= 0 ? 1 : (this.aGraphPictureBox.ClientRectangle.Width - GraphMarginPixels * 2) / (XMax - XMin);
+            this.YScale = this.YMax - this.YMin <= 0 ? 1 : (this.aGraphPictureBox.ClientRectangle.Height - GraphMarginPixels * 2) / (YMax - YMin);
 
             // This is the largest whole exaggeration that still fits the Y range into the height.
             // Example: height 220, Y from 10 to 30 and XScale 4 give YScale 200/20 = 10, and 10/4
-            // = 2.5 truncates to 2. YRatio is only ever lowered here, never raised.
-            double newYratio = (int)(this.YScale / this.XScale);
+            // = 2.5 truncates to 2. A ratio below 1 is kept as it is, because truncating it would
+            // give 0 and flatten the graph. YRatio is only ever lowered here, never raised.
+            double newYratio = this.YScale / this.XScale < 1 ? this.YScale / this.XScale : (int)(this.YScale / this.XScale);
             if(this.YRatio > newYratio) {
                 this.YRatio = newYratio;
                 this.aYScaleTextBox.Text = string.Format("{0}", this.YRatio);
@@ -223,7 +224,8 @@ namespace EditContour_NS {
                     this.DrawPoints[i].X = (int)(Math.Round(rect.Width / 2 + x));
                     this.DrawPoints[i].Y = (int)(Math.Round(rect.Height / 2 - y));
                 }
-                g.DrawLines(pen, this.DrawPoints);
+                //線は2点以上のときに引く
+                if(this.DrawPoints.Length >= 2) g.DrawLines(pen, this.DrawPoints);
                 
                 //点を描く
                 for(int i = 0; i < Points.Count; i++) {
@@ -261,7 +263,7 @@ namespace EditContour_NS {
         /// </summary>
         void RebuildGrid() {
             // Clearing the table resets scrolling, so the first visible row is saved here and
-            // restored afterwards. It is -1 when no rows are shown.
+            // restored afterwards when that row still exists. It is -1 when no rows are shown.
             int ifs = this.aPointDataGridView.FirstDisplayedScrollingRowIndex;
             this.PointDatatable.Rows.Clear();
             for(var i = 0; i < Points.Count; i++) {
@@ -272,7 +274,7 @@ namespace EditContour_NS {
                 row.Y = Points[i].Y;
                 this.PointDatatable.Rows.Add(row);
             }
-            if(ifs >= 0) this.aPointDataGridView.FirstDisplayedScrollingRowIndex = ifs;
+            if(ifs >= 0 && ifs < this.aPointDataGridView.Rows.Count) this.aPointDataGridView.FirstDisplayedScrollingRowIndex = ifs;
             
             RedrawGraph();
         }
@@ -315,7 +317,7 @@ namespace EditContour_NS {
             SetScale();
             // The start value is the full fitted ratio, not the clamp from SetScale, which only
             // lowers the value from its initial 1.
-            this.YRatio = (int)(this.YScale / this.XScale);
+            this.YRatio = this.YScale / this.XScale < 1 ? this.YScale / this.XScale : (int)(this.YScale / this.XScale);
             this.aYScaleTextBox.Text = string.Format("{0}", this.YRatio);
 
             // Fills the table and draws the first graph.
@@ -332,7 +334,7 @@ namespace EditContour_NS {
             double.TryParse(this.aYScaleTextBox.Text.Trim(), out yr);
             if(yr <= 0) {
                 SetScale();
-                yr = (int)(this.YScale / this.XScale);
+                yr = this.YScale / this.XScale < 1 ? this.YScale / this.XScale : (int)(this.YScale / this.XScale);
                 this.aYScaleTextBox.Text = string.Format("{0}", yr);
             }
 
@@ -403,6 +405,8 @@ namespace EditContour_NS {
         /// 外形線を追加
         /// </summary>
         private void aEditAddCrossPointButton_Click(object sender, EventArgs e) {
+            // 補間と外挿には2点が要るので、2点未満では何もしない
+            if (this.Points.Count < 2) return;
             // Cancelling the count dialog changes nothing.
             if(AddCrossPointForm.ShowDialog() != DialogResult.OK) {
                 return;

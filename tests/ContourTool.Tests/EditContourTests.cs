@@ -74,7 +74,7 @@ namespace ContourTool.Tests
         }
 
         /// <summary>開いた追加ダイアログにタイマーから答える（位置、行数を入れてOK）</summary>
-        static void Answer(int aPosition, string aCount)
+        static Timer Answer(int aPosition, string aCount)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -85,6 +85,23 @@ namespace ContourTool.Tests
                 Find<RadioButton>(d, aPosition == 0 ? "aAddRowAboveRadioButton" : "aAddRowBelowRadioButton").Checked = true;
                 Find<TextBox>(d, "aRowCountTextBox").Text = aCount;
                 Find<Button>(d, "aOKButton").PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>フォームのファイルダイアログが開いたらタイマーからファイル名を入れて開く（Mono のダイアログ）</summary>
+        static void AnswerOpen(Form aForm, string aPath)
+        {
+            var dialog = (FileDialog)typeof(CreateCrossSection).GetField("aOpenFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(aForm);
+            Func<string, object> part = aName => typeof(FileDialog).GetField(aName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                if (!((Form)part("form")).Visible) return;
+                timer.Stop();
+                ((ComboBox)part("fileNameComboBox")).Text = aPath;
+                ((Button)part("openSaveButton")).PerformClick();
             };
             timer.Start();
         }
@@ -173,6 +190,49 @@ namespace ContourTool.Tests
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
                 Assert.InRange(height(), before / 2 - 1, before / 2 + 1);
+            }
+        }
+
+        [Fact]
+        public void CrossSectionWindowOpensEmptyLoadsAFileAndUndoesIt()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, Enumerable.Range(0, 40).Select(i => i + "," + i * 10));
+            try
+            {
+                using (var f = new CreateCrossSection())
+                {
+                    // 点なしで開き、ファイルを読み込む
+                    f.Show();
+                    Application.DoEvents();
+                    var grid = Find<DataGridView>(f, "aPointDataGridView");
+                    var box = Find<TextBox>(f, "aYScaleTextBox");
+                    var graph = Find<PictureBox>(f, "aGraphPictureBox");
+                    // 点が2つないと補間できないので追加しない
+                    using (Answer(0, "1")) Find<Button>(f, "aEditAddCrossPointButton").PerformClick();
+                    Assert.Empty(f.Points);
+                    AnswerOpen(f, path);
+                    Find<Button>(f, "aFileOpenButton").PerformClick();
+                    Assert.Equal(40, f.Points.Count);
+                    Assert.Equal(40, grid.Rows.Count);
+
+                    // Y の幅が X より大きくても倍率は 0 にならず、グラフは枠の高さに収まる
+                    var drawPoints = typeof(CreateCrossSection).GetField("DrawPoints", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Func<int> height = () => { var d = (Point[])drawPoints.GetValue(f); return d.Max(p => p.Y) - d.Min(p => p.Y); };
+                    Assert.NotEqual("0", box.Text);
+                    Assert.InRange(height(), graph.ClientSize.Height - 21, graph.ClientSize.Height - 19);
+
+                    // 下までスクロールしてから読み込みを元に戻す
+                    grid.FirstDisplayedScrollingRowIndex = 39;
+                    Find<Button>(f, "aEditUndoButton").PerformClick();
+                    Assert.Equal(0, grid.Rows.Count);
+                    Find<Button>(f, "aEditRedoButton").PerformClick();
+                    Assert.Equal(40, grid.Rows.Count);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
     }
