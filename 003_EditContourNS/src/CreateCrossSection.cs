@@ -117,6 +117,11 @@ namespace EditContour_NS {
         
 
         /// <summary>
+        /// 高さに収まるY倍率（1 以上は整数に切り捨て、1 未満は切り捨てると 0 になるのでそのまま）
+        /// </summary>
+        private double FittedYRatio { get { double r = this.YScale / this.XScale; return r < 1 ? r : (int)r; } }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public CreateCrossSection() {
@@ -146,9 +151,8 @@ namespace EditContour_NS {
 
             // This is the largest whole exaggeration that still fits the Y range into the height.
             // Example: height 220, Y from 10 to 30 and XScale 4 give YScale 200/20 = 10, and 10/4
-            // = 2.5 truncates to 2. A ratio below 1 is kept as it is, because truncating it would
-            // give 0 and flatten the graph. YRatio is only ever lowered here, never raised.
-            double newYratio = this.YScale / this.XScale < 1 ? this.YScale / this.XScale : (int)(this.YScale / this.XScale);
+            // = 2.5 truncates to 2. YRatio is only ever lowered here, never raised.
+            double newYratio = this.FittedYRatio;
             if(this.YRatio > newYratio) {
                 this.YRatio = newYratio;
                 this.aYScaleTextBox.Text = string.Format("{0}", this.YRatio);
@@ -317,7 +321,7 @@ namespace EditContour_NS {
             SetScale();
             // The start value is the full fitted ratio, not the clamp from SetScale, which only
             // lowers the value from its initial 1.
-            this.YRatio = this.YScale / this.XScale < 1 ? this.YScale / this.XScale : (int)(this.YScale / this.XScale);
+            this.YRatio = this.FittedYRatio;
             this.aYScaleTextBox.Text = string.Format("{0}", this.YRatio);
 
             // Fills the table and draws the first graph.
@@ -334,7 +338,7 @@ namespace EditContour_NS {
             double.TryParse(this.aYScaleTextBox.Text.Trim(), out yr);
             if(yr <= 0) {
                 SetScale();
-                yr = this.YScale / this.XScale < 1 ? this.YScale / this.XScale : (int)(this.YScale / this.XScale);
+                yr = this.FittedYRatio;
                 this.aYScaleTextBox.Text = string.Format("{0}", yr);
             }
 

@@ -73,6 +73,13 @@ namespace ContourTool.Tests
             return (T)aParent.Controls.Find(aName, true)[0];
         }
 
+        /// <summary>グラフに描いた点の高さ（ピクセル）</summary>
+        static int GraphHeight(CreateCrossSection aForm)
+        {
+            var d = (Point[])typeof(CreateCrossSection).GetField("DrawPoints", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(aForm);
+            return d.Max(p => p.Y) - d.Min(p => p.Y);
+        }
+
         /// <summary>開いた追加ダイアログにタイマーから答える（位置、行数を入れてOK）</summary>
         static Timer Answer(int aPosition, string aCount)
         {
@@ -181,15 +188,13 @@ namespace ContourTool.Tests
                 Assert.Equal(-15, points[1].Y);
 
                 // Y倍率を入れてReturnで適用するとグラフの高さが変わる
-                var drawPoints = typeof(CreateCrossSection).GetField("DrawPoints", BindingFlags.NonPublic | BindingFlags.Instance);
-                Func<int> height = () => { var d = (Point[])drawPoints.GetValue(f); return d.Max(p => p.Y) - d.Min(p => p.Y); };
                 var box = Find<TextBox>(f, "aYScaleTextBox");
-                var before = height();
+                var before = GraphHeight(f);
                 Assert.Equal("2", box.Text);
                 box.Text = "1";
                 typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
-                Assert.InRange(height(), before / 2 - 1, before / 2 + 1);
+                Assert.InRange(GraphHeight(f), before / 2 - 1, before / 2 + 1);
             }
         }
 
@@ -217,10 +222,8 @@ namespace ContourTool.Tests
                     Assert.Equal(40, grid.Rows.Count);
 
                     // Y の幅が X より大きくても倍率は 0 にならず、グラフは枠の高さに収まる
-                    var drawPoints = typeof(CreateCrossSection).GetField("DrawPoints", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Func<int> height = () => { var d = (Point[])drawPoints.GetValue(f); return d.Max(p => p.Y) - d.Min(p => p.Y); };
                     Assert.NotEqual("0", box.Text);
-                    Assert.InRange(height(), graph.ClientSize.Height - 21, graph.ClientSize.Height - 19);
+                    Assert.InRange(GraphHeight(f), graph.ClientSize.Height - 21, graph.ClientSize.Height - 19);
 
                     // 下までスクロールしてから読み込みを元に戻す
                     grid.FirstDisplayedScrollingRowIndex = 39;
