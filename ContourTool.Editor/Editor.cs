@@ -541,8 +541,8 @@ namespace ContourTool.Editor
 		private void UndoChangeAttribute2(params object[] args)
 		{
 			SortedList<int, object[]> aSortedList = (SortedList<int, object[]>)args[0];
-			int aOldGroupNo = (int)args[1];
-			double aOldValue = (double)args[2];
+			int aNewGroupNo = (int)args[1];
+			double aNewValue = (double)args[2];
 			bool aChangeGroupNo = (bool)args[3];
 			bool aChangeValue = (bool)args[4];
 			SortedList<int, bool> aNewViewGroups = new SortedList<int, bool>((SortedList<int, bool>)args[5]);
@@ -550,7 +550,7 @@ namespace ContourTool.Editor
 			List<int> aContourIndexList = new List<int>(aSortedList.Keys);
 
 			this.PushRedo(new MethodInfo.MethodType(this.RedoChangeAttribute2),  
-				aContourIndexList, aOldGroupNo, aOldValue, aChangeGroupNo, aChangeValue, aNewViewGroups, aNewViewGroups2);
+				aContourIndexList, aNewGroupNo, aNewValue, aChangeGroupNo, aChangeValue, aNewViewGroups, aNewViewGroups2);
 
 			Block.UndoChangeAttribute2(aSortedList, aNewViewGroups, aNewViewGroups2);
 		}
@@ -795,24 +795,24 @@ namespace ContourTool.Editor
 		private void RedoDeletePoints(params object[] args)
 		{
 			List<int[]> aContourPointIndexList = (List<int[]>)args[0];
-			SortedList<int[], PointD> aContourPointIndexList2 = new SortedList<int[], PointD>(ContourBlock.ContourPointComparer);
+			SortedList<int[], PointD> aIndexPointList = new SortedList<int[], PointD>(ContourBlock.ContourPointComparer);
 			for(int i=0; i<aContourPointIndexList.Count; i++) {
 				int[] w = aContourPointIndexList[i];
-				aContourPointIndexList2.Add(w, Block.Contours[w[0]].Points[w[1]]);
+				aIndexPointList.Add(w, Block.Contours[w[0]].Points[w[1]]);
 			}
 
-			this.PushUndo(new MethodInfo.MethodType(this.UndoDeletePoints), aContourPointIndexList2);
+			this.PushUndo(new MethodInfo.MethodType(this.UndoDeletePoints), aIndexPointList);
 
 			Block.DeletePoints(aContourPointIndexList);
 		}
 		private void UndoDeletePoints(params object[] args)
 		{
-			SortedList<int[], PointD> aContourPointIndexList = (SortedList<int[], PointD>)args[0];
-			List<int[]> aContourPointIndexList2 = new List<int[]>(aContourPointIndexList.Keys);
+			SortedList<int[], PointD> aIndexPointList = (SortedList<int[], PointD>)args[0];
+			List<int[]> aContourPointIndexList = new List<int[]>(aIndexPointList.Keys);
 
-			this.PushRedo(new MethodInfo.MethodType(this.RedoDeletePoints), aContourPointIndexList2);
+			this.PushRedo(new MethodInfo.MethodType(this.RedoDeletePoints), aContourPointIndexList);
 
-			Block.UndoDeletePoints(aContourPointIndexList);
+			Block.UndoDeletePoints(aIndexPointList);
 		}
 		//選択された輪郭線を指定された位置で削除します。（Undoをサポートします）
 		public void DeleteInsideContours(RectangleD aRect)
@@ -1095,27 +1095,27 @@ namespace ContourTool.Editor
 		//指定地点を中心に全輪郭線を移動します（Undoをサポートします）
 		public void AdjustAllContours(PointD aCenterPointL, PointD aOffset, double aRotateAngle, double aZoom)
 		{
-			this.Do(new MethodInfo.MethodType(RedoAdjustAllContourss), aCenterPointL, aOffset, aRotateAngle, aZoom);
+			this.Do(new MethodInfo.MethodType(RedoAdjustAllContours), aCenterPointL, aOffset, aRotateAngle, aZoom);
 		}
-		public void RedoAdjustAllContourss(params object[] args)
+		public void RedoAdjustAllContours(params object[] args)
 		{
 			PointD aCenterPointL = (PointD)args[0];
 			PointD aOffset = (PointD)args[1];
 			double aRotateAngle = (double)args[2];
 			double aXYZoom = (double)args[3];
 
-			this.PushUndo(new MethodInfo.MethodType(this.UndoAdjustAllContourss), aCenterPointL, aOffset, aRotateAngle, aXYZoom);
+			this.PushUndo(new MethodInfo.MethodType(this.UndoAdjustAllContours), aCenterPointL, aOffset, aRotateAngle, aXYZoom);
 
 			Block.AdjustAllContours(aCenterPointL, aOffset, aRotateAngle, aXYZoom);
 		}
-		public void UndoAdjustAllContourss(params object[] args)
+		public void UndoAdjustAllContours(params object[] args)
 		{
 			PointD aCenterPointL = (PointD)args[0];
 			PointD aOffset = (PointD)args[1];
 			double aRotateAngle = (double)args[2];
 			double aXYZoom = (double)args[3];
 
-			this.PushRedo(new MethodInfo.MethodType(this.RedoAdjustAllContourss), aCenterPointL, aOffset, aRotateAngle, aXYZoom);
+			this.PushRedo(new MethodInfo.MethodType(this.RedoAdjustAllContours), aCenterPointL, aOffset, aRotateAngle, aXYZoom);
 
 			Block.UndoAdjustAllContours(aCenterPointL, aOffset, aRotateAngle, aXYZoom);
 		}
