@@ -402,8 +402,7 @@ namespace ContourTool.Data
             // int value j2 is only a counter and plays no part in ordering.
             SortedList<SelectKey, int> slist = new SortedList<SelectKey, int>();
 
-            int i = aContourIndex;
-            Contour l = Contours[i];
+            Contour l = Contours[aContourIndex];
             bool disp = IsValueShowed(l.Value) && IsGroupShowed(l.GroupNo) && IsViewGroup(l.GroupNo);
             // Selects either visible lines only or hidden lines only, never both. A line is
             // visible when its value, its group and the external group check all say shown.
@@ -416,7 +415,7 @@ namespace ContourTool.Data
                     double pdist = aRefPoint.Distance(p);
                     if (pdist < aValidSelectDist)
                     {
-                        slist.Add(new SelectKey(pdist, i, j), j2++);
+                        slist.Add(new SelectKey(pdist, aContourIndex, j), j2++);
                     }
                 }
             }
@@ -563,7 +562,7 @@ namespace ContourTool.Data
                 bool b = false;
                 for (int i = 0; i < aGroupNos.Count; i++)
                 {
-                    if (Convert.ToInt32(aGroupNos[i]) == groupNo)
+                    if (aGroupNos[i] == groupNo)
                     {
                         b = true;
                         break;
@@ -764,8 +763,8 @@ namespace ContourTool.Data
             PointD p2 = Contours[aContourIndex].Points[aNextPointIndex];
             // The ratio of the wanted length to the current length, used as a zoom about p1, so p2
             // slides along the same direction. A current length of 4 with a wanted 6 gives 1.5.
-            double distance = aDistance / p2.Distance(p1);
-            PointD p = Tool.Zoom(distance, p1, p2);
+            double rate = aDistance / p2.Distance(p1);
+            PointD p = Tool.Zoom(rate, p1, p2);
             Contours[aContourIndex].Points[aNextPointIndex] = p;
         }
 
@@ -945,7 +944,7 @@ namespace ContourTool.Data
                 // With aDivideNumber segments there are aDivideNumber + 1 points, evenly spaced in
                 // angle and converted from degrees. For example, 0 to 90 with 3 segments gives 0,
                 // 30, 60 and 90.
-                double angle = (aStartAngle + (double)j / (double)aDivideNumber * (aEndAngle - aStartAngle)) / 180 * Math.PI;
+                double angle = (aStartAngle + (double)j / aDivideNumber * (aEndAngle - aStartAngle)) / 180 * Math.PI;
                 double x = aPointL.X + aWidth * Math.Cos(angle);
                 double y = aPointL.Y + aHeight * Math.Sin(angle);
                 currentContour.Points.Add(new PointD(x, y));
@@ -1469,13 +1468,13 @@ namespace ContourTool.Data
                 // ViewGroups2 flag, or true if it had none. Hidden groups are dropped.
                 if (vg.ContainsKey(x))
                 {
-                    disp = (bool)vg[x];
+                    disp = vg[x];
                 }
                 if (disp)
                 {
                     if (vg2.ContainsKey(x))
                     {
-                        disp = (bool)vg2[x];
+                        disp = vg2[x];
                     }
                     ViewGroups2.Add(x, disp);
                 }
@@ -1494,7 +1493,7 @@ namespace ContourTool.Data
                 bool disp = false;
                 if (vg.ContainsKey(x))
                 {
-                    disp = ViewGroups[x];
+                    disp = vg[x];
                 }
                 if (disp)
                 {
