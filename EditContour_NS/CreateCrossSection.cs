@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using System.Reflection.Emit;
 using System.Windows.Forms;
 
 using ContourTool.Data;
@@ -193,7 +192,6 @@ namespace EditContour_NS {
             SetScale();
 
             //上下は倍率をかける
-            double XRatio = this.XScale;
             // YScale is overwritten here, so vertical pixels per unit become the horizontal scale
             // times the exaggeration. Example: XScale 4 and YRatio 2 give 8 pixels per Y unit.
             YScale = XScale * this.YRatio;
@@ -223,7 +221,7 @@ namespace EditContour_NS {
                     // subtracted below because screen Y grows downward. Example: width 420, X from
                     // 0 to 100 and scale 4 place X=100 at 210 + (100-50)*4 = 410, which leaves the
                     // 10-pixel margin.
-                    double x = (Points[i].X - (XMin + XMax) / 2) * XRatio;
+                    double x = (Points[i].X - (XMin + XMax) / 2) * XScale;
                     double y = (Points[i].Y - (YMin + YMax) / 2) * YScale;
                     this.DrawPoints[i].X = (int)(Math.Round(rect.Width / 2 + x));
                     this.DrawPoints[i].Y = (int)(Math.Round(rect.Height / 2 - y));
@@ -268,7 +266,7 @@ namespace EditContour_NS {
         void RebuildGrid() {
             // Clearing the table resets scrolling, so the first visible row is saved here and
             // restored afterwards when that row still exists. It is -1 when no rows are shown.
-            int ifs = this.aPointDataGridView.FirstDisplayedScrollingRowIndex;
+            int firstDisplayedRowIndex = this.aPointDataGridView.FirstDisplayedScrollingRowIndex;
             this.PointDatatable.Rows.Clear();
             for(var i = 0; i < Points.Count; i++) {
                 // One table row is built for each point in order, so a table row index always
@@ -278,7 +276,7 @@ namespace EditContour_NS {
                 row.Y = Points[i].Y;
                 this.PointDatatable.Rows.Add(row);
             }
-            if(ifs >= 0 && ifs < this.aPointDataGridView.Rows.Count) this.aPointDataGridView.FirstDisplayedScrollingRowIndex = ifs;
+            if(firstDisplayedRowIndex >= 0 && firstDisplayedRowIndex < this.aPointDataGridView.Rows.Count) this.aPointDataGridView.FirstDisplayedScrollingRowIndex = firstDisplayedRowIndex;
             
             RedrawGraph();
         }
@@ -506,13 +504,13 @@ namespace EditContour_NS {
         /// </summary>
         private void aEditDeleteCrossPointButton_Click(object sender, EventArgs e) {
             // 現在の行位置
-            Point jj = this.aPointDataGridView.CurrentCellAddress;
+            Point selectedCellPoint = this.aPointDataGridView.CurrentCellAddress;
             // A value of -1 means no cell is current, so nothing is deleted.
-            if (jj.Y < 0) return;
+            if (selectedCellPoint.Y < 0) return;
 
             // 表の行を削除
             myEditor.DoBegin();
-            this.Points.RemoveAt(jj.Y);
+            this.Points.RemoveAt(selectedCellPoint.Y);
             myEditor.DoEnd();
 
             RebuildGrid();
@@ -544,10 +542,10 @@ namespace EditContour_NS {
             
             try {
                 // Reading into a separate collection leaves Points unchanged if the read throws.
-                PointDCollection ks = new PointDCollection(0);
-                using (System.IO.FileStream sr = new System.IO.FileStream(aOpenFileDialog.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) {
+                PointDCollection readPoints = new PointDCollection(0);
+                using (System.IO.FileStream fs = new System.IO.FileStream(aOpenFileDialog.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) {
                     //デフォルトテキストエンコーディングでストリームリーダを開く
-                    using (System.IO.StreamReader r = new System.IO.StreamReader(sr, Encoding)) {
+                    using (System.IO.StreamReader r = new System.IO.StreamReader(fs, Encoding)) {
 
                         //点を結果に格納
                         string line;
@@ -559,7 +557,7 @@ namespace EditContour_NS {
                             double y = 0;
                             if(xy.Length >= 1) double.TryParse(xy[0].Trim(), out x);
                             if(xy.Length >= 2) double.TryParse(xy[1].Trim(), out y);
-                            ks.Add(new PointD(x, y));
+                            readPoints.Add(new PointD(x, y));
                         }
                     }
                 }
@@ -567,7 +565,7 @@ namespace EditContour_NS {
                 // single undo step.
                 myEditor.DoBegin();
                 this.Points.Clear();
-                this.Points.AddRange(ks);
+                this.Points.AddRange(readPoints);
                 myEditor.DoEnd();
 
                 RebuildGrid();
@@ -590,9 +588,9 @@ namespace EditContour_NS {
             
             try {
                 // FileMode.Create overwrites an existing file.
-                using (System.IO.FileStream sr = new System.IO.FileStream(aSaveFileDialog.FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None)) {
+                using (System.IO.FileStream fs = new System.IO.FileStream(aSaveFileDialog.FileName, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None)) {
                     //デフォルトテキストエンコーディングでライタを開く
-                    using (System.IO.StreamWriter w = new System.IO.StreamWriter(sr, Encoding)) {
+                    using (System.IO.StreamWriter w = new System.IO.StreamWriter(fs, Encoding)) {
                         for (int i = 0; i < Points.Count; i++) {
                             // Values are written with two decimals, the same F2 format the grid
                             // shows, so a saved and reloaded file is rounded to 0.01.
