@@ -86,11 +86,9 @@ namespace EditContour_NS
 
         private Color ReadColor(string line)
         {
-            Color result;
             // The file is fixed-width. Column 0 holds the mark, 1-7 the value, 8-10 red, 11-13
             // green and 14-16 blue. A line shorter than 17 characters throws here.
-            result = ToColor(line.Substring(8, 3), line.Substring(11, 3), line.Substring(14, 3));
-            return result;
+            return ToColor(line.Substring(8, 3), line.Substring(11, 3), line.Substring(14, 3));
         }
 
         private ContourColor ReadContourColor(string line)
@@ -203,8 +201,7 @@ namespace EditContour_NS
                 {
                     // This runs even when reading throws, so a missing or bad file still leaves
                     // one catch-all Other entry. The exception still propagates to the caller.
-                    ContourColor aContourColor = new ContourColor(0.0, FlagEnum.Other, Color.Cyan);
-                    ValueColors.Add(aContourColor);
+                    ValueColors.Add(new ContourColor(0.0, FlagEnum.Other, Color.Cyan));
                 }
             }
         }
@@ -288,7 +285,6 @@ namespace EditContour_NS
         /// <returns></returns>
         public Color SelectValueColor(double aValue)
         {
-            Color result = Color.Empty;
             // The first matching entry in list order wins, so list order is significant.
             foreach (ContourColor aContourColor in ValueColors)
             {
@@ -323,7 +319,7 @@ namespace EditContour_NS
             }
             // Color.Empty is returned only when nothing matches, for example when the list has no
             // Other entry.
-            return result;
+            return Color.Empty;
         }
         #endregion
     }
