@@ -80,37 +80,42 @@ namespace ContourTool.Tests
             return d.Max(p => p.Y) - d.Min(p => p.Y);
         }
 
-        /// <summary>開いた追加ダイアログにタイマーから答える（位置、行数を入れてOK）</summary>
-        static Timer Answer(int aPosition, string aCount)
+        /// <summary>ダイアログが表示されたらタイマーから一度だけ答える</summary>
+        static Timer WhenShown(Func<Form> aDialog, Action<Form> aAnswer)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var d = Application.OpenForms.OfType<AddCrossPoint>().FirstOrDefault(f => f.Visible);
-                if (d == null) return;
+                var d = aDialog();
+                if (d == null || !d.Visible) return;
                 timer.Stop();
-                Find<RadioButton>(d, aPosition == 0 ? "aAddRowAboveRadioButton" : "aAddRowBelowRadioButton").Checked = true;
-                Find<TextBox>(d, "aRowCountTextBox").Text = aCount;
-                Find<Button>(d, "aOKButton").PerformClick();
+                aAnswer(d);
             };
             timer.Start();
             return timer;
         }
 
+        /// <summary>開いた追加ダイアログにタイマーから答える（位置、行数を入れてOK）</summary>
+        static Timer Answer(int aPosition, string aCount)
+        {
+            return WhenShown(() => Application.OpenForms.OfType<AddCrossPoint>().FirstOrDefault(f => f.Visible), d =>
+            {
+                Find<RadioButton>(d, aPosition == 0 ? "aAddRowAboveRadioButton" : "aAddRowBelowRadioButton").Checked = true;
+                Find<TextBox>(d, "aRowCountTextBox").Text = aCount;
+                Find<Button>(d, "aOKButton").PerformClick();
+            });
+        }
+
         /// <summary>フォームのファイルダイアログが開いたらタイマーからファイル名を入れて開く（Mono のダイアログ）</summary>
-        static void AnswerOpen(Form aForm, string aPath)
+        static Timer AnswerOpen(Form aForm, string aPath)
         {
             var dialog = (FileDialog)typeof(CreateCrossSection).GetField("aOpenFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(aForm);
             Func<string, object> part = aName => typeof(FileDialog).GetField(aName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            return WhenShown(() => (Form)part("form"), d =>
             {
-                if (!((Form)part("form")).Visible) return;
-                timer.Stop();
                 ((ComboBox)part("fileNameComboBox")).Text = aPath;
                 ((Button)part("openSaveButton")).PerformClick();
-            };
-            timer.Start();
+            });
         }
 
         [Fact]
@@ -216,8 +221,7 @@ namespace ContourTool.Tests
                     // 点が2つないと補間できないので追加しない
                     using (Answer(0, "1")) Find<Button>(f, "aEditAddCrossPointButton").PerformClick();
                     Assert.Empty(f.Points);
-                    AnswerOpen(f, path);
-                    Find<Button>(f, "aFileOpenButton").PerformClick();
+                    using (AnswerOpen(f, path)) Find<Button>(f, "aFileOpenButton").PerformClick();
                     Assert.Equal(40, f.Points.Count);
                     Assert.Equal(40, grid.Rows.Count);
 
