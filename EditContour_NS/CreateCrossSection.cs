@@ -148,7 +148,8 @@ namespace EditContour_NS {
             this.XScale = this.XMax - this.XMin <= 0 ? 1 : (this.aGraphPictureBox.ClientRectangle.Width - GraphMarginPixels * 2) / (XMax - XMin);
             this.YScale = this.YMax - this.YMin <= 0 ? 1 : (this.aGraphPictureBox.ClientRectangle.Height - GraphMarginPixels * 2) / (YMax - YMin);
 
-            // This is the largest whole exaggeration that still fits the Y range into the height.
+            // This is the largest whole exaggeration (below 1, the exact one) that still fits the
+            // Y range into the height.
             // Example: height 220, Y from 10 to 30 and XScale 4 give YScale 200/20 = 10, and 10/4
             // = 2.5 truncates to 2. YRatio is only ever lowered here, never raised.
             double newYratio = this.FittedYRatio;
