@@ -110,6 +110,8 @@ namespace ContourTool.Tests
         static Timer AnswerOpen(Form aForm, string aPath)
         {
             var dialog = (FileDialog)typeof(CreateCrossSection).GetField("aOpenFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(aForm);
+            // Mono が覚えているフォルダはもう無いことがあるので、開くファイルのフォルダから始める
+            dialog.InitialDirectory = Path.GetDirectoryName(aPath);
             Func<string, object> part = aName => typeof(FileDialog).GetField(aName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
             return WhenShown(() => (Form)part("form"), d =>
             {
